@@ -1,15 +1,5 @@
 using UnityEngine;
 
-public enum RoomType
-{
-    Corridor,
-    Bedroom,
-    Bathroom,
-    Kitchen,
-    Basement,
-    Attic
-}
-
 /// <summary>
 /// A room trigger. Entering it sets the character's room and moves the camera there.
 /// </summary>

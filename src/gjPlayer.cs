@@ -27,7 +27,7 @@ public class gjPlayer : MonoBehaviour
 
     void Start()
     {
-
+        currChar = Timmy;
     }
     void Update()
     {
