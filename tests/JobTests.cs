@@ -36,6 +36,17 @@ public class JobTests
     }
 
     /// <summary>
+    /// Places the character at (x, 0, -4) and holds the key for 10 frames; returns how far it
+    /// went along x.
+    /// </summary>
+    static float Walked(gjCharacter c, float x, KeyCode key)
+    {
+        Place(c, x, -4);
+        Engine.Hold(key, 10);
+        return c.transform.position.x - x;
+    }
+
+    /// <summary>
     /// Puts the character, made the controlled one, in the trigger of the named object.
     /// </summary>
     static T Near<T>(string name, gjCharacter c) where T : gjUsableObject
@@ -106,8 +117,7 @@ public class JobTests
     public void InARoomSeenFromTheOtherSideTheKeysKeepTheirScreenDirections()
     {
         Control(Teddy);
-        Place(Teddy, 34, -4);
-        Engine.Hold(KeyCode.W, 10);
+        Assert.Equal(-0.5f, Walked(Teddy, 34, KeyCode.W), 3);
         Engine.Hold(KeyCode.A, 10);
         At(new Vector3(33.5f, 0, -4.5f), Teddy.transform);
     }
@@ -115,23 +125,16 @@ public class JobTests
     [Fact]
     public void InADarkRoomTimmyStepsOnlyWhereAnActiveLightReaches()
     {
-        Place(Timmy, 33, -4);
-        Engine.Hold(KeyCode.S, 10);
-        At(new Vector3(33.5f, 0, -4), Timmy.transform);
-        Place(Timmy, 36, -4);
-        Engine.Hold(KeyCode.S, 10);
-        At(new Vector3(36, 0, -4), Timmy.transform);
+        Assert.Equal(0.5f, Walked(Timmy, 33, KeyCode.S), 3);
+        Assert.Equal(0, Walked(Timmy, 36, KeyCode.S), 3);
         Assert.Contains("Shadow - not going!", output.ToString());
-
-        Place(Timmy, 33, -4);
         Timmy.myRoom.additionalLights[0].gameObject.SetActive(false);
-        Engine.Hold(KeyCode.S, 10);
-        At(new Vector3(33, 0, -4), Timmy.transform);
-
+        Assert.Equal(0, Walked(Timmy, 33, KeyCode.S), 3);
+        Timmy.myRoom.mainLamp.gameObject.SetActive(true);
+        Assert.Equal(0.5f, Walked(Timmy, 36, KeyCode.S), 3);
+        Timmy.myRoom.mainLamp.gameObject.SetActive(false);
         Control(Teddy);
-        Place(Teddy, 36, -4);
-        Engine.Hold(KeyCode.S, 10);
-        At(new Vector3(36.5f, 0, -4), Teddy.transform);
+        Assert.Equal(0.5f, Walked(Teddy, 36, KeyCode.S), 3);
     }
 
     [Fact]

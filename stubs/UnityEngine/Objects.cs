@@ -94,7 +94,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A component added to an active object gets Awake and OnEnable at once. A Transform
+        /// A script added to an active object gets OnEnable at once. A Transform
         /// replaces the object's own, as a RectTransform does in Unity.
         /// </summary>
         public T AddComponent<T>() where T : Component, new()
@@ -106,10 +106,7 @@ namespace UnityEngine
             else
                 components.Add(c);
             if (c is MonoBehaviour m)
-            {
-                Engine.Send(m, "Awake", null);
                 Engine.Send(m, "OnEnable", null);
-            }
             return c;
         }
     }
