@@ -19,6 +19,7 @@ public class gjBall : gjUsableObject
             if (moved)
                 return;
 
+            moved = true;
             StartCoroutine(Anim());
         }
         else
@@ -54,7 +55,6 @@ public class gjBall : gjUsableObject
         monsters.SetActive(false);
         timmy.anims.SetInteger("state", 0);
         timmy.overloadAnim = false;
-        moved = true;
         soundmanager.instance.PlayClip("switch");
         // Destroying this object removes its trigger, so the ball cannot be offered again.
         Destroy(this.gameObject);

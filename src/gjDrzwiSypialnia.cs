@@ -15,6 +15,7 @@ public class gjDrzwiSypialnia : gjUsableObject
             if (used)
                 return;
 
+            used = true;
             StartCoroutine(Anim());
         }
     }
@@ -43,7 +44,6 @@ public class gjDrzwiSypialnia : gjUsableObject
         }
         teddy.overloadAnim = false;
         teddy.GetComponent<Rigidbody>().isKinematic = false;
-        used = true;
         Destroy(this.gameObject);
     }
 }

@@ -24,6 +24,7 @@ public class gjHighSwitch : gjUsableReqTwo
                 if (used)
                     return;
 
+                used = true;
                 StartCoroutine(Anim());
             }
             else
@@ -88,7 +89,6 @@ public class gjHighSwitch : gjUsableReqTwo
         teddy.overloadAnim = false;
         timmy.GetComponent<Rigidbody>().isKinematic = false;
         teddy.GetComponent<Rigidbody>().isKinematic = false;
-        used = true;
 
         // Bathroom variant: after 13s the lamp flickers and goes out, the monsters return, and
         // Timmy is sent out of the bathroom. The switch can then be used again.

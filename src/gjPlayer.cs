@@ -31,6 +31,13 @@ public class gjPlayer : MonoBehaviour
     }
     void Update()
     {
+        if (Input.GetKeyDown(KeyCode.E))
+        {
+            if (currChar.interactableObject != null)
+                currChar.interactableObject.Interact(currChar.myType);
+        }
+        else if (Input.GetKeyDown(KeyCode.Escape))
+            Application.Quit();
         if(Input.GetKeyDown(KeyCode.Tab))
             SwitchControll();
     }
@@ -57,13 +64,6 @@ public class gjPlayer : MonoBehaviour
         {
             y = 1;
         }
-        else if (Input.GetKeyDown(KeyCode.E))
-        {
-            if (currChar.interactableObject != null)
-                currChar.interactableObject.Interact(currChar.myType);
-        }
-        else if (Input.GetKeyDown(KeyCode.Escape))
-            Application.Quit();
         currChar.Move(x, y);
     }
 

@@ -22,7 +22,7 @@ public class gjUsableObject : MonoBehaviour
         myInteracter = c.gameObject.GetComponent<gjCharacter>();
     }
 
-    void OnTriggerExit(Collider c)
+    protected virtual void OnTriggerExit(Collider c)
     {
         if (c.tag != "character")
             return;

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Tracks up to two characters in the trigger. A set while the first slot is full goes to the
-/// second slot, and a read falls back to the second.
+/// second slot, a clear empties the first slot and moves the second up, and a read falls back to
+/// the second.
 /// </summary>
 public class gjUsableReqTwo : gjUsableObject
 {
@@ -19,14 +20,27 @@ public class gjUsableReqTwo : gjUsableObject
         }
         set
         {
-            // Clearing while the first slot is full clears only the second slot, so the first slot
-            // stays set until it is empty.
-            if (base.myInteracter != null)
+            if (value == null)
+            {
+                base.myInteracter = mySecondInteracter;
+                mySecondInteracter = null;
+            }
+            else if (base.myInteracter != null)
             {
                 mySecondInteracter = value;
             }
             else
                 base.myInteracter = value;
         }
+    }
+
+    /// <summary>
+    /// The character in the second slot leaving empties that slot; the base class clears the first.
+    /// </summary>
+    protected override void OnTriggerExit(Collider c)
+    {
+        if (mySecondInteracter == c.gameObject.GetComponent<gjCharacter>())
+            mySecondInteracter = null;
+        base.OnTriggerExit(c);
     }
 }

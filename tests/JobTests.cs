@@ -179,6 +179,9 @@ public class JobTests
         Assert.True(Shown("Text panel"));
         Engine.Step(50);
         Assert.False(Shown("Text panel"));
+        Near<gjLusterko>("Small mirror", Teddy);
+        Engine.Hold(KeyCode.W, 1, KeyCode.E);
+        Assert.Contains("I can't carry big objects!", output.ToString());
     }
 
     [Fact]
@@ -198,6 +201,9 @@ public class JobTests
     public void EscapeQuits()
     {
         Engine.Hold(KeyCode.Escape, 1);
+        Assert.True(Engine.quit);
+        Engine.Load(Level.Build);
+        Engine.Hold(KeyCode.S, 1, KeyCode.Escape);
         Assert.True(Engine.quit);
     }
 
@@ -243,6 +249,8 @@ public class JobTests
     {
         Transform ball = GameObject.Find("Ball").transform;
         gjBall use = Near<gjBall>("Ball", Timmy);
+        Use();
+        Engine.Step(50);
         Use();
         Engine.Step(120);
         Assert.InRange(Vector3.Distance(new Vector3(2, 0, -5.5f), ball.position), 0.89f, 1.01f);
@@ -313,8 +321,10 @@ public class JobTests
         Use();
         Engine.Step(100);
         Assert.Equal(Timmy.mountPoint, Teddy.transform.parent);
-        Engine.Step(40);
+        Use();
+        Engine.Step(80);
         Assert.True(lamp.activeSelf && !Shown("Monsters 3") && !Timmy.overloadAnim);
+        Assert.Null(Teddy.transform.parent);
         Engine.Step(820);
         Assert.True(!lamp.activeSelf && Shown("Monsters 3"));
         At(new Vector3(19, 0, -4.5f), Timmy.transform);
@@ -377,6 +387,15 @@ public class JobTests
     [Fact]
     public void TimmyLiftsTeddyIntoTheVent()
     {
+        Near<gjWentylacja>("Vent", Teddy);
+        Place(Teddy, 23, -4);
+        Near<gjWentylacja>("Vent", Timmy);
+        Use();
+        Near<gjWentylacja>("Vent", Teddy);
+        Place(Teddy, 23, -4);
+        Control(Timmy);
+        Use();
+        Assert.False(Timmy.overloadAnim);
         gjWentylacja vent = BothNear<gjWentylacja>("Vent");
         Use();
         Engine.Step(120);
