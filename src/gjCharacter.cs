@@ -65,27 +65,27 @@ public class gjCharacter : MonoBehaviour
 
         // The probe point is the next step taken from myPos, 0.05 units, not from the character's
         // own position.
-        Vector3 dirTMP = new Vector3();
+        Vector3 probe;
         if(x < 0)
-            dirTMP = myPos.position + transform.right * x * 0.05f;
+            probe = myPos.position + transform.right * x * 0.05f;
         else
-            dirTMP = myPos.position + transform.right * x * -1.0f * 0.05f;
-        dirTMP += transform.forward * y * -1.0f * 0.05f;
+            probe = myPos.position + transform.right * x * -1.0f * 0.05f;
+        probe += transform.forward * y * -1.0f * 0.05f;
 
-        bool endTmp = false;
+        bool canStep = false;
         // Teddy and any character in a lit room always move. Otherwise the move needs at least one
         // active extra light with a clear line to the probe point.
         if (myRoom.mainLamp.gameObject.activeSelf || myType == Characters.Teddy)
-            endTmp = true;
+            canStep = true;
         else
         {
             foreach(Light l in myRoom.additionalLights)
             {
                 if(l.gameObject.activeSelf)
                 {
-                    float dist = Vector3.Distance(dirTMP, l.transform.position);
-                    RaycastHit[] hits = Physics.RaycastAll(l.transform.position, dirTMP - l.transform.position, 50);
-                    endTmp = true;
+                    float dist = Vector3.Distance(probe, l.transform.position);
+                    RaycastHit[] hits = Physics.RaycastAll(l.transform.position, probe - l.transform.position, 50);
+                    canStep = true;
                     foreach (RaycastHit hit in hits)
                     {
                         // Floor, triggers and the two characters do not cast shadows. Only hits
@@ -96,17 +96,17 @@ public class gjCharacter : MonoBehaviour
                             hit.collider.gameObject.name != "Timmy" &&
                             Vector3.Distance(hit.point, l.transform.position) < dist)
                         {
-                            endTmp = false;
+                            canStep = false;
                             break;
                         }
                     }
-                    if (endTmp)
+                    if (canStep)
                         break;
                 }
             }
         }
 
-        if (endTmp)
+        if (canStep)
         {
             if (x < 0)
             {

@@ -19,13 +19,13 @@ public class gjRoom : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider c)
     {
-        gjCharacter tmp = c.gameObject.GetComponent<gjCharacter>();
-        if (tmp != null)
+        gjCharacter character = c.gameObject.GetComponent<gjCharacter>();
+        if (character != null)
         {
             gjGame.currentRoom = this;
             Camera.main.transform.rotation = camPoint.localRotation;
             Camera.main.transform.position = camPoint.localPosition;
-            tmp.myRoom = this;
+            character.myRoom = this;
         }
     }
 }

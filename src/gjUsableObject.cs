@@ -30,10 +30,8 @@ public class gjUsableObject : MonoBehaviour
         if(gjPlayer.instance.currChar.interactableObject == this)
             gjPlayer.instance.currChar.interactableObject = null;
 
-        gjCharacter tmp = null;
-
-        tmp = c.gameObject.GetComponent<gjCharacter>();
-        if (myInteracter == tmp)
+        gjCharacter character = c.gameObject.GetComponent<gjCharacter>();
+        if (myInteracter == character)
             myInteracter = null;
     }
 
