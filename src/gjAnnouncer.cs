@@ -38,9 +38,9 @@ public class gjAnnouncer : MonoBehaviour
 	
 	}
 
-    public void AddToQueue(string a)
+    public void AddToQueue(string message)
     {
-        objName.text = a;
+        objName.text = message;
         StartCoroutine(InvisibleTimer());
     }
 

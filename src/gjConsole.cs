@@ -24,9 +24,9 @@ public class gjConsole : MonoBehaviour
 	
 	}
 
-    public void AddToQueue(string a)
+    public void AddToQueue(string message)
     {
-        consoleTxt.text = a;
+        consoleTxt.text = message;
         StartCoroutine(InvisibleTimer());
     }
 

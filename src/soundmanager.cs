@@ -16,18 +16,18 @@ public class soundmanager : MonoBehaviour {
     {
         instance = this;
         source = GetComponent<AudioSource>();
-        foreach(AudioClip a in ss)
+        foreach(AudioClip clip in ss)
         {
-            sounds.Add(a.name, a);
+            sounds.Add(clip.name, clip);
         }
     }
 
-    public void PlayClip(string s)
+    public void PlayClip(string clipName)
     {
         // Unknown names are ignored silently.
-        if (sounds.ContainsKey(s))
+        if (sounds.ContainsKey(clipName))
         {
-            source.clip = sounds[s];
+            source.clip = sounds[clipName];
             source.Play();
         }
     }
