@@ -63,10 +63,10 @@ public class gjHighSwitch : gjUsableReqTwo
         teddy.transform.position = timmy.mountPoint.position + Vector3.down * 0.3f;
         teddy.transform.parent = timmy.mountPoint;
         yield return new WaitForSeconds(0.5f);
-        teddy.transform.localEulerAngles = new Vector3(0, 0, 0);
+        teddy.transform.localEulerAngles = Vector3.zero;
         teddy.anims.SetInteger("state", 3);
         yield return new WaitForSeconds(0.5f);
-        // Activating mainLamp lets Timmy move freely in this room, as Character.Move allows.
+        // Activating mainLamp lets Timmy move freely in this room, as gjCharacter.Move allows.
         myRoom.mainLamp.gameObject.SetActive(true);
 
         if (lazienka)

@@ -62,7 +62,7 @@ public class gjWentylacja : gjUsableReqTwo
         teddy.transform.position = timmy.mountPoint.position + Vector3.down * 0.3f;
         teddy.transform.parent = timmy.mountPoint;
         yield return new WaitForSeconds(0.5f);
-        teddy.transform.localEulerAngles = new Vector3(0, 0, 0);
+        teddy.transform.localEulerAngles = Vector3.zero;
         // Reset rotation before detaching so Teddy lands upright, 0.2 above the target.
         teddy.transform.position = target + Vector3.up * 0.2f;
         teddy.transform.parent = null;
